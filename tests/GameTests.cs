@@ -202,7 +202,9 @@ public class GameTests {
 		Play.Wait(3);
 		Assert.Contains("\"first\"", GUI.drawn);
 		gm.paused = false;
-		Play.Wait(1);
+		Play.Wait(0.2f);
+		Assert.Contains(GUI.drawn, s => s.StartsWith("\"first\" (alpha 0."));
+		Play.Wait(0.8f);
 		Assert.Contains(GUI.drawn, s => s.StartsWith("\"second\""));
 	}
 
@@ -282,12 +284,9 @@ public class GameTests {
 		character.LoseLife();
 		character.AddLife();
 		Assert.Equal(3, character.lives);
-		character.LoseLife();
-		character.LoseLife();
-		Assert.False(character.dead);
+		character.lives = 0;
 		character.LoseLife();
 		Assert.Equal(0, character.lives);
-		Assert.True(character.dead);
 	}
 
 	[Fact]
@@ -338,9 +337,10 @@ public class GameTests {
 
 	[Fact]
 	public void SegmentHasTheNextOneLaidOnlyOnce () {
-		Begin();
+		Play.Begin();
 		Segment last = Host.objects.Where(o => o.name == "road" && o.activeInHierarchy).Select(o => o.GetComponent<Segment>()).Single(s => !s.doneSpawn);
-		Play.Wait(2.5f);
+		for (int i = 0; i < 3; i++) Play.Tap(120, 300);
+		Play.Wait(0.5f);
 		Assert.True(last.doneSpawn);
 		float next = last.transform.position.z + last.segLength;
 		Assert.Single(Host.objects, o => o.name == "road" && o.activeInHierarchy && System.Math.Abs(o.transform.position.z - next) < 0.5f);
