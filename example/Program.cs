@@ -35,7 +35,7 @@ public static class Program {
 			var seen = Host.objects.Where(o => o.activeInHierarchy && o.renderer != null && o.renderer.enabled).Select(o => {
 				Collider box = o.GetComponent<Collider>();
 				return new { o.name, p = camera.WorldToScreenPoint(o.transform.position + (box == null ? new Vector3() : box.center)) };
-			}).Where(s => s.p.z > 0).Select(s => string.Format("{0} ({1:0}, {2:0})", s.name, s.p.x, s.p.y));
+			}).Where(s => s.p.z > 0 && s.p.x >= 0 && s.p.x <= Screen.width && s.p.y >= 0 && s.p.y <= Screen.height).Select(s => string.Format("{0} ({1:0}, {2:0})", s.name, s.p.x, s.p.y));
 			Console.WriteLine("seen: " + string.Join(", ", seen));
 		}
 		if (AudioSource.played.Count > 0) Console.WriteLine("sounds: " + string.Join(", ", AudioSource.played.GroupBy(s => s).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key)));

@@ -31,7 +31,7 @@ public class GameTests {
 		Play.Begin();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Contains("black (alpha 1.00)", GUI.drawn);
-		Assert.Contains("game music", AudioSource.played);
+		Assert.True(Host.objects.Single(o => o.name == "game music").audio.isPlaying);
 		Play.Wait(1);
 		Assert.Contains("black (alpha 0.00)", GUI.drawn);
 		Play.Wait(2.1f);
