@@ -141,13 +141,12 @@ namespace UnityEngine {
 	// Kept in a small file in the working folder, so that they outlast a run as on the phone
 	public static class PlayerPrefs {
 		const string file = "PlayerPrefs.txt";
-		static IEnumerable<string> Lines (string key) { return (File.Exists(file) ? File.ReadAllLines(file) : new string[0]).Where(l => l.StartsWith(key + "=")); }
+		static string[] Read () { return File.Exists(file) ? File.ReadAllLines(file) : new string[0]; }
 
-		public static int GetInt (string key) { return Lines(key).Select(l => int.Parse(l.Substring(key.Length + 1))).FirstOrDefault(); }
+		public static int GetInt (string key) { return Read().Where(l => l.StartsWith(key + "=")).Select(l => int.Parse(l.Substring(key.Length + 1))).FirstOrDefault(); }
 
 		public static void SetInt (string key, int value) {
-			string[] old = File.Exists(file) ? File.ReadAllLines(file) : new string[0];
-			File.WriteAllLines(file, old.Except(Lines(key)).Append(key + "=" + value));
+			File.WriteAllLines(file, Read().Where(l => !l.StartsWith(key + "=")).Append(key + "=" + value));
 		}
 	}
 

@@ -25,8 +25,9 @@ namespace UnityEngine {
 			for (int k = 0; k < 3; k++) {
 				float o = ray.origin[k] - mid[k], d = ray.direction[k], h = size[k] / 2;
 				if (d == 0) { if (o < -h || o > h) return -1; continue; }
-				near = Math.Max(near, Math.Min((-h - o) / d, (h - o) / d));
-				far = Math.Min(far, Math.Max((-h - o) / d, (h - o) / d));
+				float t1 = (-h - o) / d, t2 = (h - o) / d;
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
 			}
 			return near <= far ? near : -1;
 		}
