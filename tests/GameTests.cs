@@ -10,7 +10,8 @@ public class GameTests {
 	static T Tagged<T> (string tag) where T : Component { return GameObject.FindGameObjectWithTag(tag).GetComponent<T>(); }
 	static GameManager gm { get { return Tagged<GameManager>("GameManager"); } }
 	static T Player<T> () where T : Component { return Host.objects.First(o => o.name == "cowboy").GetComponent<T>(); }
-	static int Count (string name) { return Host.objects.Count(o => o.name == name && o.activeInHierarchy); }
+	static IEnumerable<GameObject> Named (string name) { return Host.objects.Where(o => o.name == name && o.activeInHierarchy); }
+	static int Count (string name) { return Named(name).Count(); }
 	static GameObject Place (GameObject prefab, float x, float z) { return (GameObject)Object.Instantiate(prefab, new Vector3(x, 0, z), Quaternion.identity); }
 
 	// Through the intro, until the fader and the intro's last shot are gone; the first bandits come 10 s after the intro
@@ -66,7 +67,7 @@ public class GameTests {
 	public void J3_TapFiresABulletTowardThePointTheTouchHit () {
 		Begin();
 		Play.Tap(120, 100);
-		GameObject bullet = Host.objects.Single(o => o.name == "bullet" && o.activeInHierarchy);
+		GameObject bullet = Named("bullet").Single();
 		Vector3 aim = Player<InputManager>().mousePos, toward = (aim - Player<Shoot>().gun.position).normalized;
 		Assert.Equal(0, aim.y, 3); // on the road
 		Assert.Equal(toward.y, bullet.transform.forward.y, 3);
@@ -114,9 +115,9 @@ public class GameTests {
 		Assert.True(bandit.GetComponent<Animation>().IsPlaying("shootBandit"));
 		dead.GetComponent<Bandit>().LoseLife(2);
 		Play.Wait(1.2f);
-		GameObject shot = Host.objects.Single(o => o.name == "bandit bullet" && o.activeInHierarchy);
+		GameObject shot = Named("bandit bullet").Single();
 		Assert.Equal(2, shot.transform.position.x);
-		GameObject flash = Host.objects.Single(o => o.name == "muzzle flash" && o.activeInHierarchy);
+		GameObject flash = Named("muzzle flash").Single();
 		Assert.True(flash.renderer.enabled);
 		float z = shot.transform.position.z;
 		Play.Wait(0.3f);
@@ -180,7 +181,7 @@ public class GameTests {
 	public void J10_RoadRunsOnAndObjectSetsArePlaced () {
 		Begin();
 		Play.Wait(8);
-		List<float> roads = Host.objects.Where(o => o.name == "road" && o.activeInHierarchy).Select(o => o.transform.position.z).ToList();
+		List<float> roads = Named("road").Select(o => o.transform.position.z).ToList();
 		Assert.InRange(roads.Min(), -20, -10);
 		Assert.True(roads.Max() + 10 >= 70);
 		Assert.True(roads.Count <= 10);
@@ -338,11 +339,11 @@ public class GameTests {
 	[Fact]
 	public void SegmentHasTheNextOneLaidOnlyOnce () {
 		Play.Begin();
-		Segment last = Host.objects.Where(o => o.name == "road" && o.activeInHierarchy).Select(o => o.GetComponent<Segment>()).Single(s => !s.doneSpawn);
+		Segment last = Named("road").Select(o => o.GetComponent<Segment>()).Single(s => !s.doneSpawn);
 		for (int i = 0; i < 3; i++) Play.Tap(120, 300);
 		Play.Wait(0.5f);
 		Assert.True(last.doneSpawn);
 		float next = last.transform.position.z + last.segLength;
-		Assert.Single(Host.objects, o => o.name == "road" && o.activeInHierarchy && System.Math.Abs(o.transform.position.z - next) < 0.5f);
+		Assert.Single(Named("road"), o => System.Math.Abs(o.transform.position.z - next) < 0.5f);
 	}
 }
