@@ -124,7 +124,7 @@ public class WorldSpawner: MonoBehaviour {
     int spawnObject = Random.Range (0, objectList.Count);
     for (int i = 0; i < 3; i++) {
       foreach (SpecialObject specialObject in specialObjects) {
-        if (obSteps - specialObject.lastCreated > specialObject.stepsBetweenAppearances ||
+        if ((specialObject.lastCreated != 0 && obSteps - specialObject.lastCreated > specialObject.stepsBetweenAppearances) ||
             (obSteps >= specialObject.firstAppearAfter && specialObject.lastCreated == 0))
           if (Random.value > 0.33f || i > 2) {
             created = Instantiate (specialObject.specialOb, new Vector3 (spawnPos[i], 0f, 70f), transform.rotation) as GameObject;

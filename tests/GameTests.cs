@@ -334,6 +334,12 @@ public class GameTests {
 		Play.Frames(1);
 		for (int step = 0; step < 30; step++) manager.SendMessage("SpawnObject");
 		Assert.True(Count("rock") > 0);
+		// A first appearance later than the gap between appearances is still waited for
+		Begin();
+		manager = GameObject.FindGameObjectWithTag("GameManager");
+		manager.GetComponent<WorldSpawner>().specialObjects[0].firstAppearAfter = 8;
+		for (int step = 1; step < 8; step++) manager.SendMessage("SpawnObject");
+		Assert.Equal(0, Count("wagon"));
 	}
 
 	[Fact]
