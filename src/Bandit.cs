@@ -23,7 +23,7 @@ public class Bandit : MonoBehaviour {
 	// Function call for when this bandit takes damage
 	public void LoseLife (int damage) {
 		// Randomly play one of the phrases from this array
-		GameObject go = (GameObject)Instantiate(painSFX[Random.Range(0, painSFX.Length)],transform.position,transform.rotation);
+		Instantiate(painSFX[Random.Range(0, painSFX.Length)],transform.position,transform.rotation);
 		if (lives > damage) { // If we are > damage, don't kill the bandit
 			Debug.Log ("took damage");
 			lives -= damage; // Take off 'damage' from bandit's lives
@@ -37,7 +37,7 @@ public class Bandit : MonoBehaviour {
 	// Play animation, then destroy object
 	IEnumerator DeathSequence () {
 		if (!dead) {
-			GameObject go = (GameObject)Instantiate(dropSFX,transform.position,transform.rotation);
+			Instantiate(dropSFX,transform.position,transform.rotation);
 			score.banditsKilled++; // Easy to get variables for later on, IE Total bandits shot
 			fl.Add ("+10 points"); // Add a floating text item
 			score.score += 10; // Add pointzs to your score

@@ -26,7 +26,7 @@ public class Collide : MonoBehaviour {
 		// if, while using the bitwise operators, the object collided with is on the same layer as specified.  Google
 		// masking to understand how it works and why I needed to do it this way...
 		if (((layers >> other.gameObject.layer) & 1) == 1) {
-			GameObject go = (GameObject)Instantiate(hurtSFX[Random.Range(0, hurtSFX.Length)],trans.position,trans.rotation);
+			Instantiate(hurtSFX[Random.Range(0, hurtSFX.Length)],trans.position,trans.rotation);
 			charScript.LoseLife();
 			StartCoroutine(DoFlash());
 		}
