@@ -28,7 +28,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J1_LevelZeroStartsTheGameThatFadesInPlaysMusicAndKeepsOneController () {
+	public void LevelZeroStartsTheGameThatFadesInPlaysMusicAndKeepsOneController () {
 		Play.Begin();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Contains("black (alpha 1.00)", GUI.drawn);
@@ -49,7 +49,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J2_IntroPausesTheGameAndTapsTurnItsPages () {
+	public void IntroPausesTheGameAndTapsTurnItsPages () {
 		Play.Begin();
 		Assert.True(gm.paused);
 		Assert.Contains("\"Bandits ride at you!\"", GUI.drawn);
@@ -64,7 +64,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J3_TapFiresABulletTowardThePointTheTouchHit () {
+	public void TapFiresABulletTowardThePointTheTouchHit () {
 		Begin();
 		Play.Tap(120, 100);
 		GameObject bullet = Named("bullet").Single();
@@ -75,7 +75,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J4_ShotBanditLosesALifeThenDiesForTenPoints () {
+	public void ShotBanditLosesALifeThenDiesForTenPoints () {
 		Begin();
 		GameObject bandit = Place(Levels.bandit, 2, 10);
 		Play.Frames(1);
@@ -97,7 +97,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J5_BanditThatGetsAwayCostsFivePoints () {
+	public void BanditThatGetsAwayCostsFivePoints () {
 		Begin();
 		var score = Tagged<Scoring>("score");
 		score.score = 7;
@@ -108,7 +108,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_BanditInRangeShootsBackUntilDead () {
+	public void BanditInRangeShootsBackUntilDead () {
 		Begin();
 		GameObject bandit = Place(Levels.bandit, 2, 12), dead = Place(Levels.bandit, -2, 12);
 		Play.Frames(1);
@@ -128,7 +128,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J7_WhatHitsThePlayerTakesALifeAndFlashesHim () {
+	public void WhatHitsThePlayerTakesALifeAndFlashesHim () {
 		Begin();
 		Place(Levels.rock, 0, 2);
 		Renderer body = Player<Renderer>();
@@ -146,7 +146,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J8_LastLifeEndsTheGameWithTheScoreKept () {
+	public void LastLifeEndsTheGameWithTheScoreKept () {
 		Begin();
 		var character = Player<Character>();
 		Tagged<Scoring>("score").score = 25;
@@ -169,7 +169,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J9_DifficultyRisesAndSpeedsTheWorldUp () {
+	public void DifficultyRisesAndSpeedsTheWorldUp () {
 		Begin();
 		Assert.Equal(5, gm.worldMoveValue);
 		Play.Wait(7.1f);
@@ -178,7 +178,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J10_RoadRunsOnAndObjectSetsArePlaced () {
+	public void RoadRunsOnAndObjectSetsArePlaced () {
 		Begin();
 		Play.Wait(8);
 		List<float> roads = Named("road").Select(o => o.transform.position.z).ToList();
@@ -189,7 +189,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J11_HudShowsScoreLivesShellsAndFloatersOneAtATime () {
+	public void HudShowsScoreLivesShellsAndFloatersOneAtATime () {
 		Begin();
 		Assert.Equal(new[] { "banner", "\"Score : \"", "\"0\"", "3 lives", "shell", "shell", "shell" }, GUI.drawn);
 		Player<Character>().LoseLife();
@@ -210,7 +210,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J12_AnimationsRunAtTheirSpeedsAndLayersAndFreezeWhilePaused () {
+	public void AnimationsRunAtTheirSpeedsAndLayersAndFreezeWhilePaused () {
 		Begin();
 		Assert.True(Player<Animation>().IsPlaying("run"));
 		AudioSource.played.Clear();
@@ -237,7 +237,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J13_BackKeyLoadsLevelZero () {
+	public void BackKeyLoadsLevelZero () {
 		Play.Begin();
 		Input.Press(KeyCode.Escape);
 		Play.Frames(1);
@@ -245,7 +245,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J14_AdClicksAddUpAcrossGames () {
+	public void AdClicksAddUpAcrossGames () {
 		Play.Begin();
 		int before = PlayerPrefs.GetInt("adsClicked");
 		AdMobAndroidManager.TapBanner();
